@@ -134,6 +134,8 @@ public static class Scenes
         updater.builtCar0.gameObject.AddComponent<killercar>().iRadar = model;
         Obstacle(updater.builtCar0);
         updater.builtCoin0 = Template("Coin0", new Vector3(1, 1, 1));
+        updater.builtCoin0.gameObject.AddComponent<coincollider>().coinscore = coins;
+        updater.builtCoin0.gameObject.AddComponent<killobstacles>().iRadar = model;
         foreach (var name in new[] { "baricade1", "baricade2l", "baricade2r", "hydro1", "trash", "hotdogsleft", "hotdogsright" })
         {
             var obstacle = Template(name, new Vector3(2, 1, 1));
