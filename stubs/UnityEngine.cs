@@ -43,13 +43,10 @@ namespace UnityEngine
         public static Quaternion Euler(float x, float y, float z) => new Quaternion { eulerAngles = new Vector3(x, y, z) };
     }
 
-    public struct Ray
-    {
-        public Vector3 origin, direction;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
-    }
+    /// <summary>A ray from the camera, looking forward along z.</summary>
+    public struct Ray { public Vector3 origin; }
 
-    public struct RaycastHit { public Transform transform; public Collider collider; }
+    public struct RaycastHit { public Transform transform; }
 
     public struct Touch { public TouchPhase phase; public Vector2 position, deltaPosition; }
 
@@ -249,7 +246,7 @@ namespace UnityEngine
     {
         public static Camera main => Engine.Live<Camera>().FirstOrDefault(c => c.enabled);
         /// <summary>Screen pixels are world x and y; the ray looks forward from the camera's z.</summary>
-        public Ray ScreenPointToRay(Vector3 position) => new Ray(new Vector3(position.x, position.y, transform.position.z), Vector3.forward);
+        public Ray ScreenPointToRay(Vector3 position) => new Ray { origin = new Vector3(position.x, position.y, transform.position.z) };
     }
 
     public class Renderer : Component { public bool enabled = true; }
@@ -307,7 +304,7 @@ namespace UnityEngine
             var o = ray.origin;
             var c = Engine.Live<Collider>().Where(c => c.min.x <= o.x && o.x <= c.max.x && c.min.y <= o.y && o.y <= c.max.y && c.max.z >= o.z)
                 .OrderBy(c => c.min.z).FirstOrDefault();
-            hit = new RaycastHit { transform = c?.transform, collider = c };
+            hit = new RaycastHit { transform = c?.transform };
             return c != null;
         }
     }
