@@ -25,20 +25,17 @@ public static class Scenes
         return o;
     }
 
-    static BoxCollider Box(GameObject o, Vector3 size, bool trigger, Vector3 center = default)
+    static void Box(GameObject o, Vector3 size, bool trigger, Vector3 center = default)
     {
         var box = o.AddComponent<BoxCollider>();
         box.size = size;
         box.isTrigger = trigger;
         box.center = center;
-        return box;
     }
 
-    static GameObject Button(string name, float x, float y, Transform parent = null)
+    static void Button(string name, float x, float y, Transform parent = null)
     {
-        var o = Place(name, x, y, 0, parent);
-        Box(o, new Vector3(name == "row 0" ? 400 : 60, 60, 1), true);
-        return o;
+        Box(Place(name, x, y, 0, parent), new Vector3(name == "row 0" ? 400 : 60, 60, 1), true);
     }
 
     static GUIText Text(string name) => new GameObject(name).AddComponent<GUIText>();
@@ -47,12 +44,12 @@ public static class Scenes
 
     static Camera Camera(string name) => Place(name, 0, 0, -10).AddComponent<Camera>();
 
-    /// <summary>A template (prefab) of the track, with a trigger box and a sound source.</summary>
-    static Transform Template(string name, Vector3 size, Vector3 center = default)
+    /// <summary>A template (prefab) of the track, with a box (a trigger unless said) and a sound source.</summary>
+    static Transform Template(string name, Vector3 size, Vector3 center = default, bool trigger = true)
     {
         var o = new GameObject(name);
         Engine.Prefab(o);
-        Box(o, size, true, center);
+        Box(o, size, trigger, center);
         o.AddComponent<AudioSource>();
         return o.transform;
     }
@@ -155,8 +152,7 @@ public static class Scenes
         enemy.AddComponent<Animation>();
         // The plane is a solid platform over lane 0, its top at y 2.5 (UpdaterScript places it at
         // x -5.17, y 9.6).
-        updater.builtPlane2 = Template("Plane2", new Vector3(3, 0.5f, 60), new Vector3(2.17f, -7.35f, 0));
-        updater.builtPlane2.gameObject.GetComponent<BoxCollider>().isTrigger = false;
+        updater.builtPlane2 = Template("Plane2", new Vector3(3, 0.5f, 60), new Vector3(2.17f, -7.35f, 0), false);
         updater.builtPlane2.gameObject.AddComponent<planeplayercollision>().iRadar = model;
         updater.builtPlane2.gameObject.AddComponent<killerplane>().iRadar = model;
     }
