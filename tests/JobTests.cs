@@ -140,6 +140,13 @@ public class JobTests
         Play.Moves("touch 760 440");
         Assert.Equal(1, Time.timeScale);
         Assert.Equal("Pause", Play.Find("pauseLabel").GetComponent<TextMesh>().text);
+        // Home or play again while paused leaves no pause behind.
+        Play.Moves("touch 760 440;touch 680 440");
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(pause1.paused);
+        Play.Moves("touch 760 440;touch 600 440");
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal("Pause", Play.Find("pauseLabel").GetComponent<TextMesh>().text);
     }
 
     [Fact]

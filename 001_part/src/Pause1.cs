@@ -78,8 +78,11 @@ public class pause1 : MonoBehaviour
 					if (Input.GetTouch(0).phase == TouchPhase.Ended)
 						togglePause();
 				if (hit.transform.name == "homeButton")
-					if (Input.GetTouch(0).phase == TouchPhase.Ended)
+					if (Input.GetTouch(0).phase == TouchPhase.Ended) {
 						PONMenu.backhomeswitch = true;
+						if (paused)
+							togglePause();
+					}
 				if (hit.transform.name == "rate")
 					if ((Input.GetTouch(0).phase == TouchPhase.Began) && !tuting) {
 						rating = true;
@@ -94,6 +97,8 @@ public class pause1 : MonoBehaviour
 					tuting = false;
 				if (hit.transform.name == "playButton")
 					if (Input.GetTouch(0).phase == TouchPhase.Ended) {
+						if (paused)
+							togglePause();
 						PlayerPrefs.SetInt("This_Score", UpdaterScript.score);
 						PlayerPrefs.SetInt("This_Coin_Score", UpdaterScript.coincount);
 						// The stored total must be read before adding, or earlier runs' coins are
