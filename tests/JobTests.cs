@@ -67,12 +67,12 @@ public class JobTests
         Assert.True(GestureDetection.jumping);
         Assert.Equal("Jump", Play.Clip);
         Assert.EndsWith("jump angry ", Scenes.runner.audio.played);
-        Play.Moves("wait 0.2");
+        // A lane change during the jump keeps its lane.
+        Play.Moves("swipe left;wait 0.2");
         Assert.True(Play.Runner.y > 2);
         Play.Moves("wait 1.5");
         Assert.False(GestureDetection.jumping);
         Assert.Equal(-1, Play.Runner.y, 2);
-        Play.Moves("swipe left;wait 0.1");
         Assert.Equal(-3, Play.Runner.x);
         Play.Moves("swipe right;swipe right;wait 0.1");
         Assert.Equal(3, Play.Runner.x);

@@ -118,7 +118,9 @@ public class GestureDetection : MonoBehaviour
         while (i < 1)
         {
             i += Time.deltaTime * rate;
-            thisTransform.position = Vector3.Lerp(startPos, endPos, i);
+            // x is left alone, so a lane change made during the move keeps its lane.
+            Vector3 step = Vector3.Lerp(startPos, endPos, i);
+            thisTransform.position = new Vector3(thisTransform.position.x, step.y, step.z);
             yield return null;
         }
     }
