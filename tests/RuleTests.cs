@@ -54,10 +54,12 @@ public class RuleTests
         // Too short: nothing.
         Swipe(0, 40);
         Assert.False(GestureDetection.jumping);
-        // Sideways under the comfort zone with no vertical change counts as up (Mathf.Sign(0) is 1).
-        Swipe(80, 0);
+        // Mostly sideways under the comfort zone: a lane change, not a jump.
+        Swipe(80, 10);
+        Assert.False(GestureDetection.jumping);
+        Assert.Equal(3, Play.Runner.x);
+        Swipe(0, 80);
         Assert.True(GestureDetection.jumping);
-        Assert.Equal(0, Play.Runner.x);
         // No new jump until landed.
         Play.Moves("wait 0.2");
         float y = Play.Runner.y;
@@ -68,8 +70,8 @@ public class RuleTests
         // A diagonal passes both tests, and down is checked first.
         Swipe(60, -60);
         Assert.True(GestureDetection.hitting);
-        Assert.Equal(0, Play.Runner.x);
-        Play.Moves("wait 0.5;swipe left;wait 0.1;swipe left;wait 0.1");
+        Assert.Equal(3, Play.Runner.x);
+        Play.Moves("wait 0.5;swipe left;wait 0.1;swipe left;wait 0.1;swipe left;wait 0.1");
         Assert.Equal(-3, Play.Runner.x);
     }
 

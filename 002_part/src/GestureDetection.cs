@@ -170,11 +170,11 @@ public class GestureDetection : MonoBehaviour
                     //start detection after comfort zone reach
                     Vector2 endPos = actualTouched.position;
                     // For a vertical swipe, the sideways drift must be under
-                    // comfortZoneVerticalSwipe and the total travel over minSwipeDistance. With
-                    // 100 and 50, a move of (60, 60) is about 85 long and also passes the
-                    // horizontal test, but up/down is checked first and wins. Mathf.Sign returns 1
-                    // for 0, so a sideways move of 51 to 99 with no vertical change counts as up.
-                    if (!(Mathf.Abs(actualTouched.position.x - startPos.x) >= comfortZoneVerticalSwipe) && !(swipedist <= minSwipeDistance))
+                    // comfortZoneVerticalSwipe and no larger than the vertical travel, and the
+                    // total travel over minSwipeDistance. With 100 and 50, a move of (60, 60) is
+                    // about 85 long and also passes the horizontal test, but up/down is checked
+                    // first and wins.
+                    if (!(Mathf.Abs(actualTouched.position.x - startPos.x) >= comfortZoneVerticalSwipe) && !(swipedist <= minSwipeDistance) && !(Mathf.Abs(actualTouched.position.x - startPos.x) > Mathf.Abs(actualTouched.position.y - startPos.y)))
                     {
                         if (Mathf.Sign(actualTouched.position.y - startPos.y) > 0 && !moving && allowGoUp)
                         {
@@ -195,7 +195,7 @@ public class GestureDetection : MonoBehaviour
                             }
                         }
                     }
-                    if (!(Mathf.Abs(actualTouched.position.x - startPos.x) >= comfortZoneVerticalSwipe) && !(swipedist <= minSwipeDistance))
+                    if (!(Mathf.Abs(actualTouched.position.x - startPos.x) >= comfortZoneVerticalSwipe) && !(swipedist <= minSwipeDistance) && !(Mathf.Abs(actualTouched.position.x - startPos.x) > Mathf.Abs(actualTouched.position.y - startPos.y)))
                     {
                         if (Mathf.Sign(actualTouched.position.y - startPos.y) < 0 && !moving)
                         {
@@ -262,7 +262,7 @@ public class GestureDetection : MonoBehaviour
                         float swipedist1 = (actualTouched.position - startPos).magnitude;
                         //start detection after comfort zone reach
                         Vector2 endPos1 = actualTouched.position;
-                        if (!(Mathf.Abs(actualTouched.position.x - startPos.x) >= comfortZoneVerticalSwipe) && !(swipedist1 <= minSwipeDistance))
+                        if (!(Mathf.Abs(actualTouched.position.x - startPos.x) >= comfortZoneVerticalSwipe) && !(swipedist1 <= minSwipeDistance) && !(Mathf.Abs(actualTouched.position.x - startPos.x) > Mathf.Abs(actualTouched.position.y - startPos.y)))
                         {
                             if (Mathf.Sign(actualTouched.position.y - startPos.y) > 0 && !moving && allowGoUp)
                             {
@@ -280,7 +280,7 @@ public class GestureDetection : MonoBehaviour
                                 }
                             }
                         }
-                        if (!(Mathf.Abs(actualTouched.position.x - startPos.x) >= comfortZoneVerticalSwipe) && !(swipedist1 <= minSwipeDistance))
+                        if (!(Mathf.Abs(actualTouched.position.x - startPos.x) >= comfortZoneVerticalSwipe) && !(swipedist1 <= minSwipeDistance) && !(Mathf.Abs(actualTouched.position.x - startPos.x) > Mathf.Abs(actualTouched.position.y - startPos.y)))
                         {
                             if (Mathf.Sign(actualTouched.position.y - startPos.y) < 0 && !moving)
                             {
