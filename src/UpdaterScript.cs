@@ -222,9 +222,9 @@ public class UpdaterScript : MonoBehaviour
         }}
         
         //Planes
-        if((transform.position.z % 120) > 20)
+        if((transform.position.z % planegap) > 20)
         if(PONMenu.playing == true) first = false;
-        if((transform.position.z % 120) > 0){ if((transform.position.z % 120) < 20){ if(first == false){
+        if((transform.position.z % planegap) > 0){ if((transform.position.z % planegap) < 20){ if(first == false){
             Debug.Log("Plane - Trying to set!");
             first = true;
             // 1 % planeoffset is evaluated first and equals 1, so this is (int)(z + 1).
