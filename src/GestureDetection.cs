@@ -68,8 +68,7 @@ public class GestureDetection : MonoBehaviour
     /// </summary>
     public virtual void  goIdle()
     {
-        System.Array t0 = gameObject.GetComponentsInChildren(typeof(Transform));
-        foreach (Transform bonechild in t0)
+        foreach (Transform bonechild in gameObject.GetComponentsInChildren(typeof(Transform)))
             if (bonechild.name == "Lion_Run")
                     bonechild.transform.animation.Play("Idle");
     }
@@ -100,8 +99,7 @@ public class GestureDetection : MonoBehaviour
         pointA = transform.position;
         while (true)
         {
-            var t1 = Time.time * speed;
-            float lerp = Mathf.PingPong(t1, 1);
+            float lerp = Mathf.PingPong(Time.time * speed, 1);
             transform.position = Vector3.Lerp(pointA, new Vector3(transform.position.x, transform.position.y + 4, transform.position.z), lerp);
             yield return null;
         }
@@ -163,12 +161,9 @@ public class GestureDetection : MonoBehaviour
                     break;
                 
                 case TouchPhase.Moved:
-                    //ratio finger time section
-                    float timedif = Time.time - startTime;
                     //calculate swipped amount
                     float swipedist = (actualTouched.position - startPos).magnitude;
                     //start detection after comfort zone reach
-                    Vector2 endPos = actualTouched.position;
                     // For a vertical swipe, the sideways drift must be under
                     // comfortZoneVerticalSwipe and no larger than the vertical travel, and the
                     // total travel over minSwipeDistance. With 100 and 50, a move of (60, 60) is
@@ -256,12 +251,9 @@ public class GestureDetection : MonoBehaviour
                     // on the final position.
                     if (first)
                     {
-                        //ratio finger time section
-                        float timedif1 = Time.time - startTime;
                         //calculate swipped amount
                         float swipedist1 = (actualTouched.position - startPos).magnitude;
                         //start detection after comfort zone reach
-                        Vector2 endPos1 = actualTouched.position;
                         if (!(Mathf.Abs(actualTouched.position.x - startPos.x) >= comfortZoneVerticalSwipe) && !(swipedist1 <= minSwipeDistance) && !(Mathf.Abs(actualTouched.position.x - startPos.x) > Mathf.Abs(actualTouched.position.y - startPos.y)))
                         {
                             if (Mathf.Sign(actualTouched.position.y - startPos.y) > 0 && !moving && allowGoUp)
