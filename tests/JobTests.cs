@@ -2,11 +2,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job (J1-J17 of the jobs list), played through the example's scenes.</summary>
+/// <summary>One test a job, played through the example's scenes.</summary>
 public class JobTests
 {
     [Fact]
-    public void J1_HomeShowsTheBestAndATouchStartsARun()
+    public void HomeShowsTheBestAndATouchStartsARun()
     {
         Play.Scene("Menu", "High_Score=120");
         Assert.True(PONMenu.home);
@@ -28,7 +28,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_ScoreGains8Every2UnitsAndTheLaneFollowsX()
+    public void ScoreGains8Every2UnitsAndTheLaneFollowsX()
     {
         Play.Scene();
         Play.Moves("touch 400 240;wait 3");
@@ -42,7 +42,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J3_TheTrackSpawnsItemsCarsCoinsAndAPlane()
+    public void TheTrackSpawnsItemsCarsCoinsAndAPlane()
     {
         Play.Scene();
         Play.Moves("touch 400 240;swipe right;wait 5.2");
@@ -60,7 +60,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J4_SwipesJumpAttackAndChangeLane()
+    public void SwipesJumpAttackAndChangeLane()
     {
         Play.Scene();
         Play.Moves("touch 400 240;swipe up");
@@ -85,7 +85,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J5_ACarCrashStopsTheRun()
+    public void ACarCrashStopsTheRun()
     {
         Play.Scene();
         Play.Moves("touch 400 240;wait 8");
@@ -98,7 +98,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J6_AnEnemyKillsTheRunnerWhoIsNotAttacking()
+    public void AnEnemyKillsTheRunnerWhoIsNotAttacking()
     {
         Play.Scene();
         Play.Moves("touch 400 240;swipe left");
@@ -112,7 +112,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J7_ACoinTouchedCountsAndIsSavedAtHome()
+    public void ACoinTouchedCountsAndIsSavedAtHome()
     {
         Play.Scene("Menu", "Total_Coin=5");
         Play.Moves("touch 400 240");
@@ -128,7 +128,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_ThePauseButtonTogglesTheTimeScale()
+    public void ThePauseButtonTogglesTheTimeScale()
     {
         Play.Scene();
         Play.Moves("touch 400 240;touch 760 440");
@@ -150,7 +150,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J9_HomeSavesTheRunAndClearsTheTrack()
+    public void HomeSavesTheRunAndClearsTheTrack()
     {
         Play.Scene("Menu", "Total_Coin=2");
         Play.Moves("touch 400 240;swipe left;wait 2");
@@ -175,7 +175,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_PlayAgainSavesAndClearsTheLastRun()
+    public void PlayAgainSavesAndClearsTheLastRun()
     {
         Play.Scene();
         Play.Moves("touch 400 240;wait 6");
@@ -195,7 +195,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_RateOpensTheStorePage()
+    public void RateOpensTheStorePage()
     {
         Play.Scene();
         Play.Moves("touch 40 440");
@@ -204,7 +204,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_TheTutorialScrollsAndBlocksRunRateAndBack()
+    public void TheTutorialScrollsAndBlocksRunRateAndBack()
     {
         Play.Scene();
         Assert.False(Play.Find("tutorialscroll").guiElement.enabled);
@@ -222,7 +222,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_BackAtHomeQuits()
+    public void BackAtHomeQuits()
     {
         Play.Scene();
         Play.Moves("key Escape");
@@ -230,7 +230,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_PassedAndTimedObjectsAreDestroyed()
+    public void PassedAndTimedObjectsAreDestroyed()
     {
         Play.Scene();
         var far = Play.Spawn(Play.Track.builttrash, 3, 1.1f, 2000);
@@ -258,7 +258,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_TheFlameStaysHidden()
+    public void TheFlameStaysHidden()
     {
         Play.Scene();
         var flame = Play.Find("flame").renderer;
@@ -273,7 +273,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J16_GameOverSavesAndShowsTheScores()
+    public void GameOverSavesAndShowsTheScores()
     {
         Play.Scene("Menu", "Lion_Score=30");
         UpdaterScript.score = 40;
@@ -295,7 +295,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J17_HelpersRunThroughCoroutines()
+    public void HelpersRunThroughCoroutines()
     {
         Play.Scene();
         var gestures = Scenes.runner.GetComponent<GestureDetection>();
